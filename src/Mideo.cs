@@ -1,5 +1,4 @@
 using System;
-using Awesomium.Core;
 using Awesomium.Windows.Controls;
 using System.Windows.Controls;
 using Video_Player;

@@ -4,7 +4,6 @@ namespace Video_Player
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
-    using Awesomium.Core;
 
     /// <summary>
     /// Interaction logic for TranslateWindow.xaml
