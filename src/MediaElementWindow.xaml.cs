@@ -599,15 +599,6 @@ namespace Video_Player
 
             if (Keyboard.IsKeyDown(Key.RightCtrl) || Keyboard.IsKeyDown(Key.LeftCtrl))
             {
-                if (Keyboard.IsKeyDown(Key.M))
-                {
-                    mute();
-                    return;
-                }
-            }
-
-            if (Keyboard.IsKeyDown(Key.RightCtrl) || Keyboard.IsKeyDown(Key.LeftCtrl))
-            {
                 if (Keyboard.IsKeyDown(Key.Up))
                 {
                     IncreaseVolume();
