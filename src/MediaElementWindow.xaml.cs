@@ -308,10 +308,11 @@ namespace Video_Player
             int s = path.LastIndexOf(".");
             String srtfile = path.Substring(0, s) + ".srt";
 
-            // A subtitle file already in the list is never loaded a second time, and this early
-            // return also leaves ItemsSource untouched.
+            // A new subtitle file already in the list is never loaded a second time, and this
+            // early return also leaves ItemsSource untouched. An existing item passed in is
+            // reloaded, with the encoding it is given.
             IEnumerable<SubtitleItems> result = subtitleitems.Where(e => e.path == srtfile);
-            if (result != null && result.Count() > 0)
+            if (subitem == null && result != null && result.Count() > 0)
                 return;
 
             if (File.Exists(srtfile))
@@ -336,11 +337,11 @@ namespace Video_Player
                     try
                     {
                         // Each pass expects line i to hold the cue number n, and a cue is only
-                        // started while at least three lines follow it. After a cue is read, i
+                        // started while its time and text lines follow it. After a cue is read, i
                         // rests on the line before the next number, so n and i step together. For
                         // "1", time, text, blank, "2", the text loop stops at i = 4, i-- makes it
                         // 3, and the for step brings it back to the "2".
-                        for (int i = 0; i + 3 < srtcontents.Length; i++)
+                        for (int i = 0; i + 2 < srtcontents.Length; i++)
                         {
                             if (srtcontents[i] == n.ToString())
                             {
