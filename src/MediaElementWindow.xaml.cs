@@ -225,12 +225,12 @@ namespace Video_Player
             // This local count shadows the field of the same name that times the cursor hiding.
             int count = end - start;
             int number = start + count / 2;
-            if ((sub.srtstarttime[number] - TimeSpan.FromSeconds(sub.offset)) > UIMediaElement.Position && count > 15)
+            if ((sub.srtstarttime[number] + TimeSpan.FromSeconds(sub.offset)) > UIMediaElement.Position && count > 15)
             {
                 GetSubtitle(start, number, sub);
                 return;
             }
-            if ((sub.srtstarttime[number] - TimeSpan.FromSeconds(sub.offset)) < UIMediaElement.Position && count > 15)
+            if ((sub.srtstarttime[number] + TimeSpan.FromSeconds(sub.offset)) < UIMediaElement.Position && count > 15)
             {
                 GetSubtitle(number, end, sub);
                 return;
