@@ -45,7 +45,12 @@ namespace Video_Player
         /// <param name="e">Event argument for handling the completion of download.</param>
         private void Completed(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
-            if (!e.Cancelled)
+            if (e.Error != null && !e.Cancelled)
+            {
+                MessageBox.Show("Connection Error");
+                this.Close();
+            }
+            else if (!e.Cancelled)
             {
                 try
                 {
@@ -54,6 +59,8 @@ namespace Video_Player
                 }
                 catch (Exception)
                 {
+                    MessageBox.Show("Error starting the codec pack setup");
+                    this.Close();
                 }
             }
         }
@@ -84,7 +91,7 @@ namespace Video_Player
         /// <param name="e">Event argument for handling the event of clicking codec pack.</param>
         private void UICodecHyperLink_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start("http://download.mediaplayercodecpack.com/files/oc-tb/media.player.codec.pack.v4.3.5.setup.exe");
+            Process.Start("https://download.mediaplayercodecpack.com/files/oc-tb/media.player.codec.pack.v4.3.5.setup.exe");
         }
 
         /// <summary>
@@ -102,7 +109,7 @@ namespace Video_Player
                 this.webClient = new WebClient();
                 this.webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(this.Completed);
                 this.webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(this.ProgressChanged);
-                this.webClient.DownloadFileAsync(new Uri("http://download.mediaplayercodecpack.com/files/oc-tb/media.player.codec.pack.v4.3.5.setup.exe"), System.IO.Path.GetTempPath() + @"\media.player.codec.pack.v4.3.5.setup.exe");
+                this.webClient.DownloadFileAsync(new Uri("https://download.mediaplayercodecpack.com/files/oc-tb/media.player.codec.pack.v4.3.5.setup.exe"), System.IO.Path.GetTempPath() + @"\media.player.codec.pack.v4.3.5.setup.exe");
             }
             catch (Exception)
             {
