@@ -57,8 +57,9 @@ namespace Video_Player
             try
             {
                 System.Net.WebClient req = new System.Net.WebClient();
-                req.DownloadStringAsync(new Uri("http://www.crashreports.example/dict/getexception.php?ex=" + Uri.EscapeDataString(sb.ToString()) + "&ver=" + Uri.EscapeDataString(Convert.ToString(Mideo.Version))));
-                req.DownloadStringCompleted += new System.Net.DownloadStringCompletedEventHandler(this.req_DownloadStringCompleted);
+                // Sent synchronously: once this handler returns the runtime ends the process.
+                req.DownloadString(new Uri("http://www.crashreports.example/dict/getexception.php?ex=" + Uri.EscapeDataString(sb.ToString()) + "&ver=" + Uri.EscapeDataString(Convert.ToString(Mideo.Version))));
+                this.req_DownloadStringCompleted(req, null);
             }
             catch (Exception) 
             {
