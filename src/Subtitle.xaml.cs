@@ -2,6 +2,7 @@ namespace Video_Player
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Text.RegularExpressions;
     using System.Windows;
     using System.Windows.Controls;
@@ -695,8 +696,8 @@ namespace Video_Player
             if (IsNumeric(box.Text))
             {
                 double val = 0;
-                double.TryParse(box.Text, out val);
-                box.Text = (val + 0.1).ToString();
+                double.TryParse(box.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
+                box.Text = (val + 0.1).ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -725,8 +726,8 @@ namespace Video_Player
             if (IsNumeric(box.Text))
             {
                 double val = 0;
-                double.TryParse(box.Text, out val);
-                box.Text = (val - 0.1).ToString();
+                double.TryParse(box.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
+                box.Text = (val - 0.1).ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -750,7 +751,7 @@ namespace Video_Player
             // failed TryParse sets val to 0.
             if (IsNumeric(box.Text))
             {
-                double.TryParse(box.Text, out val);
+                double.TryParse(box.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out val);
 
                 // A null entry is skipped. The list lookup above still throws when the displayed
                 // index is out of range.
