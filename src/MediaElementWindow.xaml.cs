@@ -356,8 +356,11 @@ namespace Video_Player
                                 {
                                     break;
                                 }
+                                // Both times are parsed before either is added, so a failed parse
+                                // leaves the start, end and text lists the same length.
+                                TimeSpan endtime = TimeSpan.Parse(time[1]);
                                 newsub.srtstarttime.Add(TimeSpan.Parse(time[0]));
-                                newsub.srtendtime.Add(TimeSpan.Parse(time[1]));
+                                newsub.srtendtime.Add(endtime);
                                 i++;
                                 temp.Clear();
                                 while (i < srtcontents.Length && srtcontents[i] != (n + 1).ToString())
@@ -518,6 +521,7 @@ namespace Video_Player
             UIMediaElement.Stop();
             UIMediaElement.Source = null;
             subtitleitems.Clear();
+            UISubtitlesItemsControl.ItemsSource = null;
         }
 
         private void UIMediaSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
