@@ -20,7 +20,7 @@ namespace Video_Player
 
             if (filepath != null)
             {
-                FileAssociationPath.setPath(filepath.ToString());
+                FileAssociationPath.setPath(filepath);
             }
 
             base.OnStartup(e);
@@ -42,7 +42,7 @@ namespace Video_Player
             sb.Append(",st:");
             sb.Append(Truncate(exception.StackTrace, 200));
             sb.Append(",ts:");
-            sb.Append((object)exception.TargetSite);
+            sb.Append(exception.TargetSite);
             while (exception.InnerException != null && sb.Length < 2084)
             {
                 exception = exception.InnerException;
@@ -51,14 +51,14 @@ namespace Video_Player
                 sb.Append(",st:");
                 sb.Append(Truncate(exception.StackTrace, 200));
                 sb.Append(",ts:");
-                sb.Append((object)exception.TargetSite);
+                sb.Append(exception.TargetSite);
             }
 
             try
             {
                 System.Net.WebClient req = new System.Net.WebClient();
                 // Sent synchronously: once this handler returns the runtime ends the process.
-                req.DownloadString(new Uri("http://www.crashreports.example/dict/getexception.php?ex=" + Uri.EscapeDataString(sb.ToString()) + "&ver=" + Uri.EscapeDataString(Convert.ToString(Mideo.Version))));
+                req.DownloadString(new Uri("http://www.crashreports.example/dict/getexception.php?ex=" + Uri.EscapeDataString(sb.ToString()) + "&ver=" + Uri.EscapeDataString(Mideo.Version)));
                 this.req_DownloadStringCompleted(req, null);
             }
             catch (Exception) 
