@@ -76,10 +76,10 @@ namespace Video_Player
                 // Maps the sizes 10 to 28, in steps of two, onto the ten menu items: 18 gives (18
                 // - 9) / 2 = 4, the fifth item. A stored size outside 10 to 28 gives an index
                 // outside the items, and GetItemAt throws.
-                int fontSize = (fontsize - 9) / 2;
-                MenuItem mi = (MenuItem)this.MenuFontSize.Items.GetItemAt(fontSize);
+                int fontsizeindex = (fontsize - 9) / 2;
+                MenuItem mi = (MenuItem)this.MenuFontSize.Items.GetItemAt(fontsizeindex);
                 mi.IsChecked = true;
-                mi = (MenuItem)this.MenuFontSizeContext.Items.GetItemAt(fontSize);
+                mi = (MenuItem)this.MenuFontSizeContext.Items.GetItemAt(fontsizeindex);
                 mi.IsChecked = true;
             }
 
@@ -372,12 +372,12 @@ namespace Video_Player
                                     while (srtcontents[i].Contains("<") && srtcontents[i].Contains(">"))
                                     {
                                         int OpenIndex = srtcontents[i].IndexOf('<');
-                                        int CloseIndex = srtcontents[i].IndexOf('>') - OpenIndex + 1;
-                                        if (CloseIndex <= 0)
+                                        int TagLength = srtcontents[i].IndexOf('>') - OpenIndex + 1;
+                                        if (TagLength <= 0)
                                         {
                                             break;
                                         }
-                                        srtcontents[i] = srtcontents[i].Remove(OpenIndex, CloseIndex);
+                                        srtcontents[i] = srtcontents[i].Remove(OpenIndex, TagLength);
                                     }
                                     // Blank separator lines are appended as well; the later split
                                     // on spaces drops the empty pieces.
@@ -802,10 +802,9 @@ namespace Video_Player
                     mit.IsChecked = mic.IsChecked;
                 }
             }
-            MenuItem tempMi = (MenuItem)e.Source;
             // On a header that does not parse, TryParse sets fontsize to 0, which is saved and
             // read as unset on the next start.
-            int.TryParse(tempMi.Header.ToString(), out fontsize);
+            int.TryParse(mi.Header.ToString(), out fontsize);
         }
 
         private void UIRemoveSubtitle_Click(object sender, RoutedEventArgs e)
@@ -910,7 +909,6 @@ namespace Video_Player
         private void UIButton_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             UIVideoFullScreen_Click(sender, new RoutedEventArgs());
-            return;
         }
 
         private void UIUpdateHyperLink_Click(object sender, RoutedEventArgs e)
