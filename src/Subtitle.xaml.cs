@@ -708,8 +708,8 @@ namespace Video_Player
         /// </summary>
         private bool IsNumeric(String s)
         {
-            Regex _isnumber = new Regex("^-?\\d*(\\.\\d+)?$");
-            return _isnumber.IsMatch(s);
+            Regex isnumber = new Regex("^-?\\d*(\\.\\d+)?$");
+            return isnumber.IsMatch(s);
         }
 
         /// <summary>
@@ -741,8 +741,8 @@ namespace Video_Player
         {
             TextBox box = (TextBox)e.Source;
             StackPanel panel = (StackPanel)box.Parent;
-            Grid panel2 = (Grid)panel.Parent;
-            TextBlock uiindex = (TextBlock)panel2.Children[0];
+            Grid grid = (Grid)panel.Parent;
+            TextBlock uiindex = (TextBlock)grid.Children[0];
             SubtitleItems subitem = subtitleitems[Convert.ToInt32(uiindex.Text) - 1];
 
             double val = 0;
